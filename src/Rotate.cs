@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Rotate : MonoBehaviour 
+{
+	public float rotateRate = 1.0f;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// rotateRate is in degrees per second about the local up axis; deltaTime makes it
+		// independent of frame rate.
+		transform.gameObject.transform.Rotate(Vector3.up, rotateRate * Time.deltaTime);
+	}
+}
