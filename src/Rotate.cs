@@ -14,4 +14,13 @@ public class Rotate : MonoBehaviour
 		// independent of frame rate.
 		transform.gameObject.transform.Rotate(Vector3.up, rotateRate * Time.deltaTime);
 	}
+	
+	// TriggerDisable sends these to the room while the player is inside it.
+	void DisableRotation () {
+		enabled = false;
+	}
+	
+	void EnableRotation () {
+		enabled = true;
+	}
 }

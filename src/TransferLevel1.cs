@@ -35,12 +35,11 @@ public class TransferLevel1 : MonoBehaviour {
 	
 		if (Input.GetKeyDown(KeyCode.Return)){
 			pressedEnter = true;
+			audio.Play();
 		}
 		
 		
 		if (pressedEnter == true){
-            // Play is called on every frame after Return is pressed.
-            audio.Play();
 		if (timerReachedEnd == false){
 			timer -= Time.deltaTime;
 			float temp = timer;

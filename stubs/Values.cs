@@ -1,0 +1,75 @@
+// A stand-in for the Unity engine's value types, not the engine: only the members that the
+// scripts in src/ use.
+namespace UnityEngine {
+
+	public struct Vector2 {
+		public float x, y;
+
+		public Vector2 (float x, float y) {
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 operator - (Vector2 a, Vector2 b) {
+			return new Vector2(a.x - b.x, a.y - b.y);
+		}
+
+		public override string ToString () {
+			return string.Format("({0:F2}, {1:F2})", x, y);
+		}
+	}
+
+	public struct Vector3 {
+		public float x, y, z;
+
+		public Vector3 (float x, float y, float z) {
+			this.x = x;
+			this.y = y;
+			this.z = z;
+		}
+
+		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
+
+		public static Vector3 operator + (Vector3 a, Vector3 b) {
+			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		}
+
+		public static Vector3 operator * (Vector3 a, float d) {
+			return new Vector3(a.x * d, a.y * d, a.z * d);
+		}
+
+		public override string ToString () {
+			return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
+		}
+	}
+
+	public struct Color {
+		public float r, g, b, a;
+
+		public Color (float r, float g, float b, float a) {
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
+		}
+
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
+	}
+
+	public struct Rect {
+		public float x, y, width, height;
+
+		public Rect (float x, float y, float width, float height) {
+			this.x = x;
+			this.y = y;
+			this.width = width;
+			this.height = height;
+		}
+	}
+
+	public enum KeyCode {
+		Return,
+		E
+	}
+}
