@@ -39,8 +39,7 @@ public class ToBeContinued : MonoBehaviour {
 	
 		guiColor.a = 0.5f;
 		// Alpha is timer/3, so a timer of 3 gives 1 and 1.5 gives 0.5.
-		float temp = timer/3;
-		guiColor.a = temp;
+		guiColor.a = timer/3;
 	}
 
     void OnGUI() {

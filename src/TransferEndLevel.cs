@@ -102,8 +102,7 @@ public class TransferEndLevel : MonoBehaviour
             if (timerReachedEnd == false)
             {
                 timer -= Time.deltaTime;
-                float temp = timer;
-                guiColor.a = temp;
+                guiColor.a = timer;
                 if (timer <= 0)
                 {
                     timerReachedEnd = true;
@@ -113,8 +112,7 @@ public class TransferEndLevel : MonoBehaviour
             if (timerReachedEnd == true)
             {
                 timer += Time.deltaTime;
-                float temp = timer;
-                guiColor.a = temp;
+                guiColor.a = timer;
                 if (timer > 1)
                 {
                     timerReachedEnd = false;
@@ -221,9 +219,8 @@ public class TransferEndLevel : MonoBehaviour
         if (fadeStart)
         {
             fadeTime += Time.deltaTime;
-            float temp = fadeTime;
             // Fade alpha overwrites the pulse. The level loads once fadeTime passes 1 second.
-            guiColor.a = temp;
+            guiColor.a = fadeTime;
             if (fadeTime > 1)
             {
                 Application.LoadLevel(levelName);

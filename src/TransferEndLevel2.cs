@@ -109,8 +109,7 @@ public class TransferEndLevel2 : MonoBehaviour
         if (fadeStart)
         {
             fadeTime += Time.deltaTime;
-            float temp = fadeTime;
-            guiColor.a = temp;
+            guiColor.a = fadeTime;
             if (fadeTime > 1)
             {
                 Application.LoadLevel(levelName);

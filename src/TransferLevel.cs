@@ -35,8 +35,7 @@ public class TransferLevel: MonoBehaviour {
 		guiColor.a = 0.8f;
 		if (timerReachedEnd == false){
 			timer -= Time.deltaTime;
-			float temp = timer;
-			guiColor.a = temp;
+			guiColor.a = timer;
 			if (timer <= 0){
 				timerReachedEnd = true;
 			}
@@ -44,8 +43,7 @@ public class TransferLevel: MonoBehaviour {
 			
 		if (timerReachedEnd == true){
 			timer += Time.deltaTime;
-			float temp = timer;
-			guiColor.a = temp;
+			guiColor.a = timer;
 		    if (timer > 1){
 				timerReachedEnd = false;
 			}
@@ -63,8 +61,7 @@ public class TransferLevel: MonoBehaviour {
 		// loads.
 		if (fadeStart){
 			fadeTime += Time.deltaTime;
-			float temp = fadeTime;
-			guiColor.a = temp;
+			guiColor.a = fadeTime;
 			if (fadeTime > 1){
 				Application.LoadLevel(levelName);
 			}

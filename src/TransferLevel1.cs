@@ -42,8 +42,7 @@ public class TransferLevel1 : MonoBehaviour {
 		if (pressedEnter == true){
 		if (timerReachedEnd == false){
 			timer -= Time.deltaTime;
-			float temp = timer;
-			guiColor.a = temp;
+			guiColor.a = timer;
 			if (timer <= 0){
 				timerReachedEnd = true;
 			}
@@ -51,8 +50,7 @@ public class TransferLevel1 : MonoBehaviour {
 			
 		if (timerReachedEnd == true){
 			timer += Time.deltaTime;
-			float temp = timer;
-			guiColor.a = temp;
+			guiColor.a = timer;
 		    if (timer > 1){
 				timerReachedEnd = false;
 			}
@@ -69,8 +67,7 @@ public class TransferLevel1 : MonoBehaviour {
 		}
 		if (fadeStart){
 			fadeTime += Time.deltaTime;
-			float temp = fadeTime;
-			guiColor.a = temp;
+			guiColor.a = fadeTime;
 			if (fadeTime > 1){
 				Application.LoadLevel(levelName);
 			}

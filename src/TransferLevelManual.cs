@@ -44,8 +44,7 @@ public class TransferLevelManual: MonoBehaviour {
 		guiColor.a = 0.8f;
 		if (timerReachedEnd == false){
 			timer -= Time.deltaTime;
-			float temp = timer;
-			guiColor.a = temp;
+			guiColor.a = timer;
 			if (timer <= 0){
 				timerReachedEnd = true;
 			}
@@ -53,8 +52,7 @@ public class TransferLevelManual: MonoBehaviour {
 			
 		if (timerReachedEnd == true){
 			timer += Time.deltaTime;
-			float temp = timer;
-			guiColor.a = temp;
+			guiColor.a = timer;
 		    if (timer > 1){
 				timerReachedEnd = false;
 			}
@@ -65,8 +63,7 @@ public class TransferLevelManual: MonoBehaviour {
 		}
 		if (fadeStart){
 			fadeTime += Time.deltaTime;
-			float temp = fadeTime;
-			guiColor.a = temp;
+			guiColor.a = fadeTime;
 			if (fadeTime > 1){
 				Application.LoadLevel(levelName);
 			}

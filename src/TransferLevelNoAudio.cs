@@ -37,8 +37,7 @@ public class TransferLevelNoAudio: MonoBehaviour {
 		guiColor.a = 0.8f;
 		if (timerReachedEnd == false){
 			timer -= Time.deltaTime;
-			float temp = timer;
-			guiColor.a = temp;
+			guiColor.a = timer;
 			if (timer <= 0){
 				timerReachedEnd = true;
 			}
@@ -46,8 +45,7 @@ public class TransferLevelNoAudio: MonoBehaviour {
 			
 		if (timerReachedEnd == true){
 			timer += Time.deltaTime;
-			float temp = timer;
-			guiColor.a = temp;
+			guiColor.a = timer;
 		    if (timer > 1){
 				timerReachedEnd = false;
 			}
@@ -63,8 +61,7 @@ public class TransferLevelNoAudio: MonoBehaviour {
 		// Alpha equals fadeTime, so Fade is fully opaque at 1 second, when the level loads.
 		if (fadeStart){
 			fadeTime += Time.deltaTime;
-			float temp = fadeTime;
-			guiColor.a = temp;
+			guiColor.a = fadeTime;
 			if (fadeTime > 1){
 				Application.LoadLevel(levelName);
 			}
