@@ -12,7 +12,7 @@ public class Rotate : MonoBehaviour
 	void Update () {
 		// rotateRate is in degrees per second about the local up axis; deltaTime makes it
 		// independent of frame rate.
-		transform.gameObject.transform.Rotate(Vector3.up, rotateRate * Time.deltaTime);
+		transform.Rotate(Vector3.up, rotateRate * Time.deltaTime);
 	}
 	
 	// TriggerDisable sends these to the room while the player is inside it.

@@ -208,8 +208,8 @@ public class TransferEndLevel : MonoBehaviour
             finalBoolThing = false;
             // The outro moves part1 and part3 left at 50 units per second. After 7 seconds the
             // fade begins, and the level loads about 8 seconds after the last Return.
-            part1.gameObject.transform.gameObject.transform.Translate(Vector3.left * 50 * Time.deltaTime);
-            part3.gameObject.transform.gameObject.transform.Translate(Vector3.left * 50 * Time.deltaTime);
+            part1.transform.Translate(Vector3.left * 50 * Time.deltaTime);
+            part3.transform.Translate(Vector3.left * 50 * Time.deltaTime);
             finalTimer += Time.deltaTime;
             if (finalTimer > 7)
             {

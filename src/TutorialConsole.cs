@@ -38,9 +38,9 @@ public class TutorialConsole : MonoBehaviour
 		} else if (wordDisplay == true) {
 			// Without timer, the player's CharacterMotor stays disabled until Return dismisses the
 			// text. playeroo must have that component.
-			playeroo.gameObject.GetComponent<CharacterMotor>().enabled = false;
+			playeroo.GetComponent<CharacterMotor>().enabled = false;
 			if (Input.GetKeyDown(KeyCode.Return)){
-				playeroo.gameObject.GetComponent<CharacterMotor>().enabled = true;
+				playeroo.GetComponent<CharacterMotor>().enabled = true;
 				wordDisplay = false;
 			}
 		} 

@@ -22,7 +22,6 @@ namespace UnityEngine {
 			FrameLoop.scene.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return GetComponent<Transform>(); } }
 
 		public T AddComponent<T> () where T : Component {
