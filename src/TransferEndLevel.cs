@@ -39,8 +39,8 @@ public class TransferEndLevel : MonoBehaviour
 
     private float trans3Timer;
     private bool trans3;
-    private bool finalBool;
-    private bool finalBoolThing;
+    private bool outro;
+    private bool outroFirstFrame;
 
     private float finalTimer;
 
@@ -56,7 +56,7 @@ public class TransferEndLevel : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The subtitle outro stays off until startFinalBool enables it. subtitle must carry an
+        // The subtitle outro stays off until startOutro enables it. subtitle must carry an
         // OutroScript.
         subtitle.GetComponent<OutroScript>().enabled = false;
         timer = 0f;
@@ -84,8 +84,8 @@ public class TransferEndLevel : MonoBehaviour
         part2.Play();
         part3.Stop();
         part4.Stop();
-        finalBool = false;
-        finalBoolThing = true;
+        outro = false;
+        outroFirstFrame = true;
         finalTimer = 0;
     }
 
@@ -194,18 +194,18 @@ public class TransferEndLevel : MonoBehaviour
                 if (Input.GetKeyDown(KeyCode.Return))
                 {
                     trans3 = false;
-                    finalBool = true;
+                    outro = true;
                 }
             }
         }
-        if (finalBool)
+        if (outro)
         {
-            // finalBoolThing limits startFinalBool to the first outro frame.
-            if (finalBoolThing)
+            // outroFirstFrame limits startOutro to the first outro frame.
+            if (outroFirstFrame)
             {
-                startFinalBool();
+                startOutro();
             }
-            finalBoolThing = false;
+            outroFirstFrame = false;
             // The outro moves part1 and part3 left at 50 units per second. After 7 seconds the
             // fade begins, and the level loads about 8 seconds after the last Return.
             part1.transform.Translate(Vector3.left * 50 * Time.deltaTime);
@@ -239,7 +239,7 @@ public class TransferEndLevel : MonoBehaviour
     {
         part1.Pause();
     }
-    void startFinalBool()
+    void startOutro()
     {
         subtitle.GetComponent<OutroScript>().enabled = true;
         part4.Play();
