@@ -1,4 +1,4 @@
-// One test for each job of the scripts, driven the way the engine drives them: a scene of
+// One test for each thing the scripts do, driven the way the engine drives them: a scene of
 // GameObjects, keys and messages, and frames played by the stand-in's loop.
 using System.Linq;
 using UnityEngine;
@@ -7,11 +7,11 @@ using Xunit;
 // The scene and the stand-in's statics are shared.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class ScriptTests {
 	
 	GameObject player;
 	
-	public JobTests () {
+	public ScriptTests () {
 		FrameLoop.Clear();
 		player = new GameObject("Player") { tag = "Player" };
 		player.AddComponent<Collider>();
