@@ -10,8 +10,8 @@ public class ScrollTexture : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// This subtracts speed from the V offset once per frame, with no deltaTime scaling.
-		renderer.material.mainTextureOffset -= new Vector2(0, speed);
+		// Scrolls the V offset by speed units per second.
+		renderer.material.mainTextureOffset -= new Vector2(0, speed * Time.deltaTime);
 	
 	}
 }

@@ -94,13 +94,13 @@ public class ScriptTests {
 	}
 	
 	[Fact]
-	public void ScrollTextureMovesOffsetBySpeedEachFrame () {
+	public void ScrollTextureMovesOffsetBySpeedEachSecond () {
 		ScrollTexture scroll = Script<ScrollTexture>();
 		scroll.gameObject.AddComponent<Renderer>().material = new Material();
 		scroll.speed = 0.25f;
 		FrameLoop.Play(0.5f);
 		FrameLoop.Play(0.1f);
-		Assert.Equal(-0.5f, scroll.renderer.material.mainTextureOffset.y);
+		Assert.Equal(-0.15f, scroll.renderer.material.mainTextureOffset.y, 5);
 	}
 	
 	[Fact]
